@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class boutonRanking : MonoBehaviour {
+	public void click(){
+		Social.Active.ShowLeaderboardUI ();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class boutonRetry : Bouton{
+
+	public override void OnMouseUp()
+	{
+		Debug.Log ("Chargement "+Application.loadedLevelName);
+		Application.LoadLevel (Application.loadedLevel);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class boutonScene : Bouton{
+
+	public string nomScene;
+
+	public override void OnMouseUp()
+	{
+		Application.LoadLevel (nomScene);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class difficulte : MonoBehaviour {
+	
+	public static bool HardMode = false;
+	
+}
