@@ -55,14 +55,14 @@ public class basicLevel : MonoBehaviour {
 	public Transform panneauExplication;
 	
 	private List<basicWindows> windows;
-	private List<NombreOld> liste;
+	private List<Nombre> liste;
 	protected bool menuMortInstancie;
 	private Transform pauseTemp;
 
 	// Use this for initialization
 	protected void Awake () {
 		windows = new List<basicWindows>();
-		liste = new List<NombreOld>();
+		liste = new List<Nombre>();
 	}
 	
 	
@@ -172,7 +172,7 @@ public class basicLevel : MonoBehaviour {
 	
 	public void AfficherScore()
 	{
-		foreach(NombreOld nbr in this.liste)
+		foreach(Nombre nbr in this.liste)
 		{
 			if( nbr.type.Equals("g") )
 			{
@@ -201,8 +201,8 @@ public class basicLevel : MonoBehaviour {
 	
 	public void connectNombre()
 	{
-		NombreOld[] nombres = GetComponentsInChildren<NombreOld>();
-		foreach(NombreOld nbr in nombres)
+		Nombre[] nombres = GetComponentsInChildren<Nombre>();
+		foreach(Nombre nbr in nombres)
 		{
 			this.liste.Add(nbr);
 		}

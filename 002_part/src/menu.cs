@@ -7,20 +7,20 @@ public class menu : MonoBehaviour {
 	public int total_cumule;
 	public int total_piece;
 	public int piece_gagne;
-	public List<NombreOld> liste;
+	public List<Nombre> liste;
 	public basicLevel level;
 
 	
 	void Awake()
 	{
-		this.liste = new List<NombreOld>();
+		this.liste = new List<Nombre>();
 		this.level = FindObjectOfType<basicLevel>();
 	}
 	
 	// Use this for initialization
 	public virtual void Start () {
 		this.score = this.level.Score;
-		this.best = PlayerPrefs.GetInt("High Score");
+		this.best = PlayerPrefs.GetInt(this.level.hardMode ? "Hight Score Hard" : "Hight Score");
 		this.total_cumule = 0;
 		this.total_piece = 0;
 		this.piece_gagne = this.level.Piece;
@@ -31,8 +31,8 @@ public class menu : MonoBehaviour {
 	public void connect()
 	{
 		Debug.Log("Connection des nombres au menu");
-		NombreOld[] nombres = GetComponentsInChildren<NombreOld>();
-		foreach(NombreOld nbr in nombres)
+		Nombre[] nombres = GetComponentsInChildren<Nombre>();
+		foreach(Nombre nbr in nombres)
 		{
 			this.liste.Add(nbr);
 		}
@@ -40,7 +40,7 @@ public class menu : MonoBehaviour {
 	
 	public void AfficherNombreMenu()
 	{
-		foreach(NombreOld nbr in this.liste)
+		foreach(Nombre nbr in this.liste)
 		{
 			if( nbr.type.Equals("G"))
 			{
