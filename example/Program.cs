@@ -53,24 +53,25 @@ public static class Program
 	public static void Run (string line)
 	{
 		string[] w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-		GameObject target = w.Length > 1 && w [0] != "wait" && w [0] != "key" && w.Length != 3 | w [0] != "tap" ? Find (w [1]) : null;
 		switch (w.FirstOrDefault ()) {
 		case "wait":
 			for (int i = (int)Math.Round (float.Parse (w [1]) / Host.step); i > 0; i--)
 				Host.Frame ();
 			break;
 		case "tap":
-			if (target != null || w.Length == 3) {
-				Host.Touch (target != null ? Host.ToScreen (target.transform.position) : new Vector2 (float.Parse (w [1]), float.Parse (w [2])));
+			GameObject touched = w.Length == 2 ? Find (w [1]) : null;
+			if (touched != null || w.Length == 3) {
+				Host.Touch (touched != null ? Host.ToScreen (touched.transform.position) : new Vector2 (float.Parse (w [1]), float.Parse (w [2])));
 				Host.Frame ();
 			}
 			break;
 		case "click":
-			target?.SendMessage ("OnMouseDown");
-			target?.SendMessage ("OnMouseUp");
+			GameObject button = Find (w [1]);
+			button?.SendMessage ("OnMouseDown");
+			button?.SendMessage ("OnMouseUp");
 			break;
 		case "send":
-			target?.SendMessage (w [2], w.Length > 3 ? w [3] : null);
+			Find (w [1])?.SendMessage (w [2], w.Length > 3 ? w [3] : null);
 			break;
 		case "key":
 			Host.Key (KeyCode.Escape);
