@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Facebook.Unity
 {
-	public enum ShareDialogMode { AUTOMATIC, NATIVE, WEB, FEED }
+	public enum ShareDialogMode { NATIVE }
 
 	public interface IShareResult
 	{

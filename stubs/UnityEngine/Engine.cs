@@ -28,7 +28,7 @@ namespace UnityEngine
 	public struct Vector3
 	{
 		public float x, y, z;
-		public static readonly Vector3 zero = new Vector3 (0, 0, 0), one = new Vector3 (1, 1, 1), up = new Vector3 (0, 1, 0);
+		public static readonly Vector3 one = new Vector3 (1, 1, 1), up = new Vector3 (0, 1, 0);
 
 		public Vector3 (float x, float y, float z)
 		{
