@@ -195,10 +195,11 @@ public static class Program
 		levelObject.AddComponent<AudioSource> ();
 		Digits (levelObject);
 		basicLevel level = levelObject.AddComponent<basicLevel> ();
-		for (int i = 0; i < 6; i++)
-			Make ("Fenetre" + (i + 1), i % 2 * 3 - 1.5f, 2 - i / 2 * 2.5f, "Phase0", levelObject.transform).AddComponent<BoxCollider2D> ().size = new Vector2 (2, 2);
-		foreach (Transform window in levelObject.transform.children.ToList ())
-			window.gameObject.AddComponent<basicWindows> ();
+		for (int i = 0; i < 6; i++) {
+			GameObject window = Make ("Fenetre" + (i + 1), i % 2 * 3 - 1.5f, 2 - i / 2 * 2.5f, "Phase0", levelObject.transform);
+			window.AddComponent<BoxCollider2D> ().size = new Vector2 (2, 2);
+			window.AddComponent<basicWindows> ();
+		}
 		hud hud = Make ("hud", 0, 4.3f, "HUDNormal", levelObject.transform).AddComponent<hud> ();
 		hud.HUDNormal = S ("HUDNormal");
 		hud.HUDHard = S ("HUDHard");
@@ -247,8 +248,7 @@ public static class Program
 		for (int i = 0; i < numbers.Length; i++)
 			Number (numbers [i], -1, 2 - i, death.transform);
 		Make ("phraseMort", 0, 3.5f, "PhraseMort", death.transform).AddComponent<phraseMort> ();
-		Make ("scoreMortMenu", -2, 2, null, death.transform).AddComponent<SpriteRenderer> ();
-		death.transform.children.Last ().gameObject.AddComponent<scoreMortMenu> ().scoreHard = S ("ScoreHard");
+		Make ("scoreMortMenu", -2, 2, "ScoreHard", death.transform).AddComponent<scoreMortMenu> ().scoreHard = S ("ScoreHard");
 		Button<boutonRetry> ("Retry", -1.5f, -3.5f, death.transform);
 		Button<boutonScene> ("Home", 0, -3.5f, death.transform).nomScene = "Home";
 		Button<FacebookBouton> ("Facebook", 1.5f, -3.5f, death.transform);
