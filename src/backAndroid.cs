@@ -1,10 +1,7 @@
-[global::System.Serializable]
-public class backAndroid : global::UnityEngine.MonoBehaviour {
-    public backAndroid() {
-    }
+using UnityEngine;
+
+public class backAndroid : MonoBehaviour {
     public virtual void Update() {
-        if (global::UnityEngine.Input.GetKeyDown(global::UnityEngine.KeyCode.Escape)) global::UnityEngine.Application.LoadLevel("Home");
-    }
-    public virtual void Main() {
+        if (Input.GetKeyDown(KeyCode.Escape)) Application.LoadLevel("Home");
     }
 }
