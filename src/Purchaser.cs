@@ -138,7 +138,7 @@ public class Purchaser : MonoBehaviour, IStoreListener {
 		return PurchaseProcessingResult.Complete;
 	}
 
-	public void OnPurchaseFailed(Product i, PurchaseFailureReason p){
+	public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason){
 		
 	}
 
