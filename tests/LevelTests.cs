@@ -1,7 +1,7 @@
 using Xunit;
 using static Game;
 
-// Jobs 1 to 8, run from the start as a player runs them.
+// The loading screen, navigation and the level, run from the start as a player runs them.
 public class LevelTests
 {
 	[Fact]

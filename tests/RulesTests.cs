@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// The rules that the jobs rest on, and the shop (job 11, whose paid purchase only a test can let through),
+// The rules that the game rests on, and the shop (whose paid purchase only a test can let through),
 // in this process: one launch of the game, its own PlayerPrefs file, what it prints read back.
 public class RulesTests
 {

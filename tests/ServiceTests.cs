@@ -1,7 +1,7 @@
 using Xunit;
 using static Game;
 
-// Jobs 9 to 16 but the shop, run from the start as a player runs them.
+// The services around the game but the shop, run from the start as a player runs them.
 public class ServiceTests
 {
 	static readonly string[] PauseThenDie = { "tap 240 400", "click Pause", "wait 0.1", "click Resume", "wait 6" };
